@@ -1,0 +1,11 @@
+namespace Solrovan.Sys {
+    /// <summary>
+    /// Adds no members of its own; all behaviour comes from the ImChronos base.
+    /// </summary>
+    internal class FentetorChronosImpl : ImChronos {
+        
+        public FentetorChronosImpl() : 
+                base() {
+        }
+    }
+}
