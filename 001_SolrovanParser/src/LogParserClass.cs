@@ -79,7 +79,7 @@ namespace Solrovan.Parser
         {
             ValueType duration = null;
 
-            if (!this.IsDurationField && DurationSelect == null && row.Table.Columns.Count != LogParser.TABLE_FIELDS_COUNT) 
+            if (!this.IsDurationField || DurationSelect == null || row.Table.Columns.Count <= LogParser.TABLE_FIELDS_COUNT) 
                 return null; // Нет полей с длительностью ролика
 
             duration = null;
@@ -107,7 +107,7 @@ namespace Solrovan.Parser
                     Regex   regexp     = groups.Values[i];
 
                     // The enum value is used directly as the column index, so Fields.Message reads
-                    // column 7 and Fields.DateTime reads column 4.
+                    // column 8 and Fields.DateTime reads column 4.
                     string  val = row[(int)field_name].ToString();
 
                     if (field_name != Fields.Message) 
@@ -135,6 +135,10 @@ namespace Solrovan.Parser
                         }
                     }
                 }
+
+                // A failing last condition vetoes the group too.
+                if (!data_find) 
+                    duration = null;
 
                 if (duration != null) 
                     break;
@@ -569,10 +573,10 @@ namespace Solrovan.Parser
         SourceName		= 1,
         ComputerName	    = 0,
         Unknown		        = -1,
-        Message             = 7,
-        ThreadName          = 8,
-        RecordType          = 6,
-        GroupType	        = 5,
+        Message             = 8,
+        ThreadName          = 3,
+        RecordType          = 5,
+        GroupType	        = 6,
         DateTime            = 4
     }
 

@@ -53,9 +53,10 @@ namespace Solrovan.Parser
 				else
 					data.InformationExpression = source.InformationExpression;
 
-				// Selecting the first entry raises SelectedIndexChanged, which shows the exclude
-				// rule in the text box.
+				// Selecting the first entry shows the exclude rule in the text box. When the combo
+				// is already there, no SelectedIndexChanged comes, so the handler is called here.
 				cmbExpressionType.SelectedIndex = 0;
+				cmbExpressionType_SelectedIndexChanged(this, EventArgs.Empty);
 				txtLogPath.Text = data.LogFilesDirectory;
 			}
 		}

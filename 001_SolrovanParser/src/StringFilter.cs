@@ -75,6 +75,7 @@ namespace Solrovan.Parser
                 msg_type = "Unknown";
                 switch (this.MsgType)
                 {
+                    case MessagesType.Exclude: { msg_type = "Exclude"; break; }
                     case MessagesType.Error: { msg_type = "Error"; break; }
                     case MessagesType.Warning: { msg_type = "Warning"; break; }
                     case MessagesType.Information: { msg_type = "Information"; break; }

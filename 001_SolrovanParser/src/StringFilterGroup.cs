@@ -114,7 +114,7 @@ namespace Solrovan.Parser
 
             // When Error, Warning and Information are all empty, everything is Information, and
             // Exclude is not consulted at all.
-            if (string.IsNullOrEmpty(ErrorExp.Expression) && string.IsNullOrEmpty(WarningExp.Expression) && string.IsNullOrEmpty(InformationExp.Expression))
+            if (string.IsNullOrEmpty(ErrorExp?.Expression) && string.IsNullOrEmpty(WarningExp?.Expression) && string.IsNullOrEmpty(InformationExp?.Expression))
             {
                 return inresult;
             }
