@@ -37,12 +37,12 @@ internal partial class Module1
   /// Each import binds a native entry by its exported name. With thiscall, the first argument is
   /// the object the member runs on.
   /// </summary>
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0settings@ATL@@QAE@RAUIAtlStringMgr@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0settings@ATL@@QAE@RAUIAtlStringMgr@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ANYVAL* baf(ANYVAL* p0, ANYVAL* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??_Gsettings@ATL@@UAEPAXI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??_Gsettings@ATL@@UAEPAXI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bag(ANYVAL* p0);
@@ -51,375 +51,375 @@ internal partial class Module1
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe CRuntimeClass* bah();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0CStringA@ATL@@QAE@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0CStringA@ATL@@QAE@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bai(ATL.bv* p0, ATL.bv* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0CStringA@ATL@@QAE@PBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0CStringA@ATL@@QAE@PBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bai(ATL.bv* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0CStringA@ATL@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0CStringA@ATL@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bai(ATL.bv* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1CStringA@ATL@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1CStringA@ATL@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void baj(ATL.bv* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??6ATL@@YAAAUIAtlStringMgr@0@AAU10@PBG@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??6ATL@@YAAAUIAtlStringMgr@0@AAU10@PBG@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bak(ATL.bv* p0, char* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe std.dq* bal(std.dq* p0, std.dq* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bam(std.dq* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?c_str@yq@std@@QAEPBDXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?c_str@yq@std@@QAEPBDXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe sbyte* ban(std.dq* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??4settings@ATL@@QAEAAU01@ABU01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??4settings@ATL@@QAEAAU01@ABU01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.ev* bao(ATL.ev* p0, ATL.IAtlStringMgr* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1settings@ATL@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1settings@ATL@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bap(ATL.ev* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??4?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@QAEAAV01@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??4?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@QAEAAV01@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe CopyableBuffer* baq(CopyableBuffer* p0, CopyableBuffer* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??2@YAPAXI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??2@YAPAXI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* @new(uint p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0CWnd@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0CWnd@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe CWnd* bar(CWnd* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?KillTimer@CWnd@@QAEHI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?KillTimer@CWnd@@QAEHI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bas(CWnd* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1CWnd@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1CWnd@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bat(CWnd* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "SysStringByteLen", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "SysStringByteLen", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe uint SysStringByteLen(char* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?AfxThrowOleException@@YGXJ@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?AfxThrowOleException@@YGXJ@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void AfxThrowOleException(int p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "delete", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "delete", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void delete(void* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "SendMessageA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "SendMessageA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int SendMessageA(HWND__* p0, uint p1, uint p2, int p3);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1CStatic@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1CStatic@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bau(CStatic* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?DoModal@CDialog@@UAEHPADPAVCWnd@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?DoModal@CDialog@@UAEHPADPAVCWnd@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int aqd(CDialog* p0, sbyte* p1, CWnd* p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?bad_alloc@std@@YAXPAX@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?bad_alloc@std@@YAXPAX@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bav(void* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?FillSolidRect@CDC@@QAEXPBUtagRECT@@I@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?FillSolidRect@CDC@@QAEXPBUtagRECT@@I@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void baw(CDC* p0, tagRECT* p1, uint p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1CComboBox@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1CComboBox@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bax(CComboBox* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?AfxThrowMemoryException@@YGXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?AfxThrowMemoryException@@YGXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void AfxThrowMemoryException();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "SysAllocStringByteLen", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "SysAllocStringByteLen", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe char* SysAllocStringByteLen(sbyte* p0, uint p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "VariantCopy", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "VariantCopy", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?AfxGetStringManager@ATL@@YGPAUIAtlStringMgr@1@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?AfxGetStringManager@ATL@@YGPAUIAtlStringMgr@1@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "EnableWindow", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "EnableWindow", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int EnableWindow(HWND__* p0, int p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0exception@std@@QAE@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe std.exception* bay(std.exception* p0, std.exception* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1exception@std@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1exception@std@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void baz(std.exception* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1KEY_ELEM@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1KEY_ELEM@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bba(KEY_ELEM* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0InetTransmitter@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0InetTransmitter@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ConnectInfo* bbb(InetTransmitter* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Initialize@InetTransmitter@@QAE_NPBUSourceMetaData@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Initialize@InetTransmitter@@QAE_NPBUSourceMetaData@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static extern unsafe bool bbc(InetTransmitter* p0, SourceMetaData* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??4KEY_ELEM@@QAEAAU0@ABU0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??4KEY_ELEM@@QAEAAU0@ABU0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe KEY_ELEM* bbd(KEY_ELEM* p0, KEY_ELEM* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Create@CStringT@ATL@@SAAAU12@PAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Create@CStringT@ATL@@SAAAU12@PAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe STR_ARR* bbe(STR_ARR* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Release@CStringT@ATL@@SAXPAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Release@CStringT@ATL@@SAXPAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bbf(STR_ARR* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?free_stl_string@GUI_LANGUAGER_HOOK@@SAPADXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?free_stl_string@GUI_LANGUAGER_HOOK@@SAPADXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe GUI_LANGUAGER_HOOK* bbg(GUI_LANGUAGER_HOOK* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?GetName@Archive@ATL@@QBEPADXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?GetName@Archive@ATL@@QBEPADXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe sbyte* bbh(ATL.ev* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??6CStringA@ATL@@QBE?AV01@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??6CStringA@ATL@@QBE?AV01@ABV01@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bak(ATL.bv* p0, ATL.bv* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??6CStringA@ATL@@QBE?AV01@PBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??6CStringA@ATL@@QBE?AV01@PBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bak(ATL.bv* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Compare@CStringA@ATL@@QBEHPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Compare@CStringA@ATL@@QBEHPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bbi(ATL.bv* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?rdbuf@?$basic_ios@DU?$char_traits@D@std@@@std@@QBEPAV?$basic_streambuf@DU?$char_traits@D@std@@@2@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?rdbuf@?$basic_ios@DU?$char_traits@D@std@@@std@@QBEPAV?$basic_streambuf@DU?$char_traits@D@std@@@2@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe std.dq* bal(std.dq* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1EnumService_Action@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1EnumService_Action@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bbj(ss* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??8EnumService_Action@@UAE_NABU0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??8EnumService_Action@@UAE_NABU0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bbk(st* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??8EnumService_Action@@UAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??8EnumService_Action@@UAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bbl(st* p0, STR_AEL* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?PP@EnumService_Action@@QAEPAEH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?PP@EnumService_Action@@QAEPAEH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe STR_AEL** bbm(st* p0, int p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1AUDIO_SYS@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1AUDIO_SYS@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bbn(AUDIO_SYS* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?_AfxAssertFailedLine@@YGXPBDH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?_AfxAssertFailedLine@@YGXPBDH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void AssertErrorMessage(sbyte* p0, sbyte* p1, int p2, sbyte* p3);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__CxxQueryExceptionSize", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__CxxQueryExceptionSize", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern int __CxxQueryExceptionSize();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__CxxDetectRethrow", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__CxxDetectRethrow", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int __CxxDetectRethrow(void* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "realloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "realloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* realloc(void* p0, uint p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__CxxThrowException", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__CxxThrowException", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?add_child@NC_NODE@@QAEXPADPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?add_child@NC_NODE@@QAEXPADPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bbo(NC_NODE* p0, sbyte* p1, sbyte* p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?add_child@NC_NODE@@QAEXPADK@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?add_child@NC_NODE@@QAEXPADK@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bbp(NC_NODE* p0, sbyte* p1, uint p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?child_value@NC_NODE@@QAEPADPAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?child_value@NC_NODE@@QAEPADPAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe sbyte* bbq(NC_NODE* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?child_value_i@NC_NODE@@QAEKPAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?child_value_i@NC_NODE@@QAEKPAD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe uint bbr(NC_NODE* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?child@NC_NODE@@QAEPAU1@PADPAH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?child@NC_NODE@@QAEPAU1@PADPAH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe NC_NODE* bbs(NC_NODE* p0, sbyte* p1, int* p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "LoadIconA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "LoadIconA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe HICON__* LoadIconA(HINSTANCE__* p0, sbyte* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?PP@CParamTree@@QAEPAVparam_tree_elem_t@@AAH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?PP@CParamTree@@QAEPAVparam_tree_elem_t@@AAH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe PARAM_TREE_ELEM* GetPP();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__CxxUnregisterExceptionObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__CxxUnregisterExceptionObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?OnCancel@CDialog@@MAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?OnCancel@CDialog@@MAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bbt(CDialog* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__CxxExceptionFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__CxxExceptionFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?refcount_inc@REF_COUNTED_OBJ@@QAEHXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?refcount_inc@REF_COUNTED_OBJ@@QAEHXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bbu(REF_COUNTED_OBJ* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?refcount_dec@REF_COUNTED_OBJ@@QAEHXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?refcount_dec@REF_COUNTED_OBJ@@QAEHXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int bbv(REF_COUNTED_OBJ* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "_invalid_parameter_noinfo", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "_invalid_parameter_noinfo", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void _invalid_parameter_noinfo();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0LANG_STRING@@QAE@PBG@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0LANG_STRING@@QAE@PBG@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe LANG_STRING* bbw(LANG_STRING* p0, _LANG_KEY_TYPED_PTR* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?MakeNarrow@LANG_STRING@@QBEPADXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?MakeNarrow@LANG_STRING@@QBEPADXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe sbyte* bbx(LANG_STRING* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0InetTransmitter@@QAE@ABV0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0InetTransmitter@@QAE@ABV0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe InetTransmitter* bby(InetTransmitter* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?SetURL@InetTransmitter@@QAEXPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?SetURL@InetTransmitter@@QAEXPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bbz(InetTransmitter* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?GetURL@InetTransmitter@@QBEXAAV?$CStringT@DV?$StrTraitMFC_DLL@DV?$ChTraitsCRT@D@ATL@@@ATL@@@ATL@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?GetURL@InetTransmitter@@QBEXAAV?$CStringT@DV?$StrTraitMFC_DLL@DV?$ChTraitsCRT@D@ATL@@@ATL@@@ATL@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bca(InetTransmitter* p0, ATL.bv* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?ParseBuffer@InetTransmitter@@QAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?ParseBuffer@InetTransmitter@@QAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static extern unsafe bool bcb(InetTransmitter* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Start@InetTransmitter@@QAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Start@InetTransmitter@@QAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static extern unsafe bool bcc(InetTransmitter* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Stop@InetTransmitter@@QAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Stop@InetTransmitter@@QAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bcd(InetTransmitter* p0);
@@ -432,104 +432,104 @@ internal partial class Module1
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bcf(ConfigDialog* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0EVENT_ADDRESS@@QAE@ABV0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0EVENT_ADDRESS@@QAE@ABV0@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe EVENT_ADDRESS* bcg(EVENT_ADDRESS* p0, ATL.bv* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0EVENT_ADDRESS@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0EVENT_ADDRESS@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe EVENT_ADDRESS* bcg(EVENT_ADDRESS* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1EVENT_ADDRESS@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1EVENT_ADDRESS@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bch(EVENT_ADDRESS* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0EVENT@@QAE@PADPAVEVENT_ADDRESS@@0@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0EVENT@@QAE@PADPAVEVENT_ADDRESS@@0@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe EVENT* bci(EVENT* p0, sbyte* p1, EVENT_ADDRESS* p2, EVENT_ADDRESS* p3);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?load_conifg@GUI_LANGUAGER_HOOK@@AAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?load_conifg@GUI_LANGUAGER_HOOK@@AAE_NXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static extern unsafe bool bcj(GUI_LANGUAGER_HOOK* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?loadGUILangHook@GUI_LANGUAGER_HOOK@@AAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?loadGUILangHook@GUI_LANGUAGER_HOOK@@AAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bck(GUI_LANGUAGER_HOOK* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__CxxRegisterExceptionObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__CxxRegisterExceptionObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?keytab_to_str@CParamTree@@SA?AVCStringA@ATL@@PAV23@PADQBD1@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?keytab_to_str@CParamTree@@SA?AVCStringA@ATL@@PAV23@PADQBD1@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* bcl(PARAM_TREE_ELEM* p0, ATL.bv* p1, sbyte* p2, sbyte* p3);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?LongToStr@ATL@@YA?AVCStringA@1@J_N0@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?LongToStr@ATL@@YA?AVCStringA@1@J_N0@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ATL.bv* LongToStr(ATL.bv* p0, int p1, sbyte* p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "WaitForSingleObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "WaitForSingleObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe uint WaitForSingleObject(void* p0, uint p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "malloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "malloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* malloc(uint p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void free(void* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??4EVENT_CLIENT@@QAE_NABV$ea@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??4EVENT_CLIENT@@QAE_NABV$ea@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static extern unsafe bool bcm(EVENT_CLIENT* p0, CopyableRecord12* p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "memmove", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "memmove", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?Initialize@ANIMAL_BASE@@QAE_NPBDPAUANIMALAPP@@_N@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?Initialize@ANIMAL_BASE@@QAE_NPBDPAUANIMALAPP@@_N@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ANIMAL_BASE* bcn(ANIMAL_BASE* p0, ANIMALAPP* p1, sbyte* p2, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p3);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?CleanUp@ANIMAL_BASE@@QAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?CleanUp@ANIMAL_BASE@@QAEXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bco(ANIMAL_BASE* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0exception@std@@QAE@QBQBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0exception@std@@QAE@QBQBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe std.exception* bay(std.exception* p0, sbyte** p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0exception@std@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0exception@std@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe std.exception* bay(std.exception* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??0ANIMALAPP@@QAE@PBD0@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??0ANIMALAPP@@QAE@PBD0@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe ANIMALAPP* bcp(ANIMALAPP* p0, sbyte* p1, sbyte* p2);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1ANIMALAPP@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1ANIMALAPP@@QAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void bcq(ANIMALAPP* p0);
@@ -538,7 +538,7 @@ internal partial class Module1
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* _getFiberPtrId();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "_amsg_exit", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "_amsg_exit", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void _amsg_exit(int p0);
@@ -547,82 +547,82 @@ internal partial class Module1
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void __security_init_cookie();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "Sleep", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "Sleep", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void Sleep(uint p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?unmanaged_exit_message_m@@YMXPBDPAVexception@std@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?unmanaged_exit_message_m@@YMXPBDPAVexception@std@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bcr(string p0, System.Exception p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?unmanaged_exit_message_m@@YMXPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?unmanaged_exit_message_m@@YMXPBD@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bcr(string p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?unmanaged_exit_message_m@@YMXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?unmanaged_exit_message_m@@YMXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bcs();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?throw_nested_exception_m@@YMXPBDPAVexception@std@@00@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?throw_nested_exception_m@@YMXPBDPAVexception@std@@00@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bct(System.Exception p0, System.Exception p1);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?managed_exe_exit_m@@YMXPAVString@System@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?managed_exe_exit_m@@YMXPAVString@System@@@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bcu(System.EventHandler p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "_cexit", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "_cexit", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void _cexit();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "__FrameUnwindFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "__FrameUnwindFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?terminate@@YAXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?terminate@@YAXXZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void terminate();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "??1facet@locale@std@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1facet@locale@std@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe std.locale.facet* bcw(std.locale.facet* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?_Lock@_Lockit@std@@QAEXH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?_Lock@_Lockit@std@@QAEXH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bcx(int p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "?_Unlock@_Lockit@std@@QAEXH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?_Unlock@_Lockit@std@@QAEXH@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void bcy(int p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "abort", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "abort", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern void abort();
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "_encode_pointer", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "_encode_pointer", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* _encode_pointer(void* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "_decode_pointer", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "_decode_pointer", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* _decode_pointer(void* p0);
 
-  [System.Runtime.InteropServices.DllImport("", EntryPoint = "_encoded_null", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+  [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "_encoded_null", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
   public static extern unsafe void* _encoded_null();
