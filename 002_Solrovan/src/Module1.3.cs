@@ -605,7 +605,7 @@ internal partial class Module1
     /// The key is the first int of the node's value slot. KeyLess, and so MapLowerBound, compares
     /// only that word.
     /// </summary>
-    internal static unsafe int* MapNodeValue(std.so._Node* _Pnode)
+    internal static unsafe int* MapNodeValue(std.TreeTraits._Node* _Pnode)
     {
         int* key = MapValueAddress(GetNodeValueSlot(_Pnode));
         return key;
@@ -811,12 +811,12 @@ internal partial class Module1
     /// head sentinel at offset 24 when every key is smaller. With keys 2, 5 and 9, a search for 6
     /// ends on 9, a search for 5 ends on 5, and a search for 10 ends on the head.
     /// </summary>
-    internal static unsafe std.so._Node* MapLowerBound(std.MapCore* map, int* _Keyval)
+    internal static unsafe std.TreeTraits._Node* MapLowerBound(std.MapCore* map, int* _Keyval)
     {
-        std.so._Node* node = (std.so._Node*)*(int*)GetListRootLink(map);
+        std.TreeTraits._Node* node = (std.TreeTraits._Node*)*(int*)GetListRootLink(map);
         // The walk starts with the head sentinel as the candidate, so an empty tree, or a tree
         // whose keys are all smaller, yields the end position.
-        std.so._Node* bound = (std.so._Node*)*(int*)((nint)map + 24);
+        std.TreeTraits._Node* bound = (std.TreeTraits._Node*)*(int*)((nint)map + 24);
         while (*GetNodeIsNilFlag(node) == 0)
         {
             // A smaller node key sends the walk right without recording the node. Otherwise the
@@ -824,14 +824,14 @@ internal partial class Module1
             // still qualifies.
             if (KeyLess((std.KeyComparer*)((nint)map + 8), MapNodeValue(node), _Keyval))
             {
-                node = (std.so._Node*)*(int*)GetNodeRightLink(node);
+                node = (std.TreeTraits._Node*)*(int*)GetNodeRightLink(node);
                 continue;
             }
             bound = node;
-            node = (std.so._Node*)*(int*)GetNodeLeftLink(node);
+            node = (std.TreeTraits._Node*)*(int*)GetNodeLeftLink(node);
         }
 
-        std.so._Node* result = bound;
+        std.TreeTraits._Node* result = bound;
         return result;
     }
 
@@ -868,7 +868,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        std.MapValue* result = GetNodeValueSlot((std.so._Node*)*(int*)((nint)iter + 4));
+        std.MapValue* result = GetNodeValueSlot((std.TreeTraits._Node*)*(int*)((nint)iter + 4));
         return result;
     }
 
@@ -971,24 +971,24 @@ internal partial class Module1
 
         // Starting from a nil node, the step takes that node's right link. If that link is nil as
         // well, the step is reported.
-        if (*GetNodeIsNilFlag((std.so._Node*)*(int*)((nint)iter + 4)) != 0)
+        if (*GetNodeIsNilFlag((std.TreeTraits._Node*)*(int*)((nint)iter + 4)) != 0)
         {
-            *(int*)((nint)iter + 4) = *(int*)GetNodeRightLink((std.so._Node*)*(int*)((nint)iter + 4));
-            if (*GetNodeIsNilFlag((std.so._Node*)*(int*)((nint)iter + 4)) != 0)
+            *(int*)((nint)iter + 4) = *(int*)GetNodeRightLink((std.TreeTraits._Node*)*(int*)((nint)iter + 4));
+            if (*GetNodeIsNilFlag((std.TreeTraits._Node*)*(int*)((nint)iter + 4)) != 0)
             {
                 _invalid_parameter_noinfo();
             }
         }
-        else if (*GetNodeIsNilFlag((std.so._Node*)*(int*)GetNodeLeftLink((std.so._Node*)*(int*)((nint)iter + 4))) == 0)
+        else if (*GetNodeIsNilFlag((std.TreeTraits._Node*)*(int*)GetNodeLeftLink((std.TreeTraits._Node*)*(int*)((nint)iter + 4))) == 0)
         {
-            *(int*)((nint)iter + 4) = (int)FindLeftmostNode((std.so._Node*)*(int*)GetNodeLeftLink((std.so._Node*)*(int*)((nint)iter + 4)));
+            *(int*)((nint)iter + 4) = (int)FindLeftmostNode((std.TreeTraits._Node*)*(int*)GetNodeLeftLink((std.TreeTraits._Node*)*(int*)((nint)iter + 4)));
         }
         else
         {
-            std.so._Node* parent;
+            std.TreeTraits._Node* parent;
             while (true)
             {
-                parent = (std.so._Node*)*(int*)GetNodeParentLink((std.so._Node*)*(int*)((nint)iter + 4));
+                parent = (std.TreeTraits._Node*)*(int*)GetNodeParentLink((std.TreeTraits._Node*)*(int*)((nint)iter + 4));
                 if (*GetNodeIsNilFlag(parent) != 0 || *(int*)((nint)iter + 4) != *(int*)GetNodeLeftLink(parent))
                 {
                     break;
@@ -997,7 +997,7 @@ internal partial class Module1
                 *(int*)((nint)iter + 4) = (int)parent;
             }
 
-            if (*GetNodeIsNilFlag((std.so._Node*)*(int*)((nint)iter + 4)) != 0)
+            if (*GetNodeIsNilFlag((std.TreeTraits._Node*)*(int*)((nint)iter + 4)) != 0)
             {
                 _invalid_parameter_noinfo();
             }

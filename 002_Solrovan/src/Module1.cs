@@ -653,7 +653,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void EraseSaRange(std.SocketVector* b, TCP_SOCKET_REF* _First, TCP_SOCKET_REF* _Last) {
-        ProcessSocketRange(_First, _Last, (std.NativeBuffer*)((byte*)b + 8));
+        ProcessSocketRange(_First, _Last, (NativeBuffer*)((byte*)b + 8), default(std._Nonscalar_ptr_iterator_tag));
     }
 
     internal static unsafe void DeallocateSaBlock(std.NativeBuffer* b, TCP_SOCKET_REF* _Ptr, uint __unnamed001) {

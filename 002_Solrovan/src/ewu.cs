@@ -81,6 +81,7 @@ unsafe struct NativeRecordG2 {
 public static unsafe void CopyFrom(NativeRecordG2* b, NativeRecordG2* c) { Module1.CopyAttribsBase(b, c); }
 public static unsafe void Destroy(NativeRecordG2* b) { Module1.ClearAttribsBase(b); }
 }
+namespace std {
 [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
 unsafe struct NativeRecordH {
 public static unsafe void CopyFrom(NativeRecordH* b, NativeRecordH* c) { Module1.CopyNativeRecordH(b, c); }
@@ -88,4 +89,5 @@ public static unsafe void CopyFrom(NativeRecordH* b, NativeRecordH* c) { Module1
 [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
 unsafe struct NativeRecordI {
 public static unsafe void CopyFrom(NativeRecordI* b, NativeRecordI* c) { Module1.CopyNativeRecordI(b, c); }
+}
 }

@@ -1,6 +1,6 @@
 using System;
 
-using SolrovanWrappers.Sys;
+using Solrovan;
 using System.Collections.Generic;
 namespace Solrovan
 {

@@ -154,7 +154,7 @@ namespace Solrovan {
  using System.Runtime.InteropServices;
  using System.Collections;
  using System.Windows.Forms;
-unsafe internal class NcNodeVC : IValueContainer {
+unsafe internal partial class NcNodeVC : IValueContainer {
  protected unsafe NC_NODE* RootNode;
  protected class Enumer : IEnumerator {
    NcNodeVC Src;
@@ -227,7 +227,7 @@ namespace Solrovan {
  using System.Collections;
  using System.Runtime.InteropServices;
  using Solrovan.Sys;
-unsafe internal class ParamTreeVC : IValueContainer {
+unsafe internal partial class ParamTreeVC : IValueContainer {
  unsafe PARAM_TREE_ELEM* RootNode;
  public unsafe ParamTreeVC (PARAM_TREE_ELEM* root) { RootNode = root; }
  public virtual unsafe IEnumerator GetEnumerator () {
@@ -312,11 +312,13 @@ public EvtAddress (String full_name) {
     int point = full_name.IndexOf('.');
     if (point < 0) 
       throw new FentetorException("Wrong event address string:" + full_name);
-    _Host = full_name.Substring(1, point - 1);
-    _Module = full_name.Substring(point + 1);
-    if (String.IsNullOrEmpty(_Module) || 
-        String.IsNullOrEmpty(_Host)) 
+    String host = full_name.Substring(1, point - 1);
+    String module = full_name.Substring(point + 1);
+    if (String.IsNullOrEmpty(module) || 
+        String.IsNullOrEmpty(host)) 
       throw new FentetorException("Wrong event address string:" + full_name);
+    _Host = host;
+    _Module = module;
     return;
   } catch ( Exception)
   {
@@ -361,7 +363,7 @@ public EvtAddress (String full_name) {
      return RESULT;
  }
 };
-public static class EventManager {
+public static partial class EventManager {
 
  public static unsafe IEvent CreateFentetorEvent ()
  {

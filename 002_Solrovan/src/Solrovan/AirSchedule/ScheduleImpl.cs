@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SolrovanWrappers.Sys;
+using Solrovan;
 
 namespace Solrovan.AirSchedule
 {
@@ -16,9 +16,9 @@ namespace Solrovan.AirSchedule
 			// pointers null and logs nothing.
 			NotificationTarget = null;
 			if (nsch == null)
-				throw new SolrovanWrappers.Sys.FentetorException("ScheduleImpl: Zero schedule pointer!");
+				throw new Solrovan.FentetorException("ScheduleImpl: Zero schedule pointer!");
 			if (user == null)
-				throw new SolrovanWrappers.Sys.FentetorException("ScheduleImpl: Zero schedule user pointer!");
+				throw new Solrovan.FentetorException("ScheduleImpl: Zero schedule user pointer!");
 			NativeSchedule = nsch;
 			NotificationTarget = user;
 		}
@@ -35,7 +35,7 @@ namespace Solrovan.AirSchedule
 			// Disposal is allowed only on the main thread. Throwing here also skips
 			// SuppressFinalize, so the finalizer still runs later.
 			if ((int)Module1.GetCurrentThreadId() != (int)Module1.MainThreadId)
-				throw new SolrovanWrappers.Sys.FentetorException("OpenSchedule should be called in main application thread only!");
+				throw new Solrovan.FentetorException("OpenSchedule should be called in main application thread only!");
 			Close();
 		}
 

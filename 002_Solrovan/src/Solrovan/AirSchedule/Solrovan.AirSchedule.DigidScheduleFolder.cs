@@ -7,7 +7,7 @@ namespace Solrovan.AirSchedule {
     /// Copies id, name and path out of the native record in the constructor, so later native
     /// changes are not reflected here.
     /// </summary>
-    internal unsafe class FentetorScheduleFolder : IScheduleFolder {
+    internal unsafe partial class FentetorScheduleFolder : IScheduleFolder {
         
         private uint _DbId;
         

@@ -8,7 +8,7 @@ namespace Solrovan.AirSchedule {
     /// Holds a raw pointer and copies nothing, so every getter reads and every setter writes the
     /// native block directly; the block must outlive this wrapper.
     /// </summary>
-    public unsafe class ScheduleBlockImpl : IScheduleBlock {
+    public unsafe partial class ScheduleBlockImpl : IScheduleBlock {
         
         /// <summary>
         /// Never checked for null; a null source makes the first property access dereference near
@@ -20,7 +20,7 @@ namespace Solrovan.AirSchedule {
         /// The pointer is stored as given, so changes made here are seen by all native code sharing
         /// the same block.
         /// </summary>
-        public ScheduleBlockImpl(P_BLOCK* src) : 
+        internal ScheduleBlockImpl(P_BLOCK* src) : 
                 base() {
             this.NativeBlock = src;
         }
@@ -96,10 +96,6 @@ namespace Solrovan.AirSchedule {
             }
         }
         
-        /// <summary>
-        /// Read-only: only a reader of the native string is used here, so the name cannot be set
-        /// from managed code.
-        /// </summary>
         public virtual string Name {
             get {
                 return new String(Module1.grn(((AtlStringRef*)((byte*)this.NativeBlock + 380))));

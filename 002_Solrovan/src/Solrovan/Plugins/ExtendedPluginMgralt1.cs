@@ -51,6 +51,10 @@ namespace Solrovan.Plugins
         /// Keeps a scan from running twice on an assembly that is loaded again.
         /// </summary>
         private static List<Assembly> OnceLoaded = new List<Assembly>();
+        /// <summary>
+        /// Each load of a script compiles a new assembly, so scripts are also kept by file.
+        /// </summary>
+        private static List<string> OnceLoadedFiles = new List<string>();
         private static Dictionary<string, ExtensionPoint> ExtensionPoints = new Dictionary<string, ExtensionPoint>();
         /// <summary>
         /// Stays null until Inialize runs; every entry point checks it first.
@@ -231,8 +235,10 @@ namespace Solrovan.Plugins
                 {
                     member = pws.CreatedPlugin as IConfigMember;
 
-                    if (member == null)
+                    if (member == null || pws.ConfigFinishedCalled)
                         continue;
+
+                    pws.ConfigFinishedCalled = true;
 
                     try
                     {
@@ -474,6 +480,8 @@ namespace Solrovan.Plugins
                 {
                     ExtensionPoints[ep.Name] = ep;
 
+                    ep.Define();
+
                     if (!ep.IsDefined())
                     {
                         FentetorException.AssertAndLog("Point is not defined", null);
@@ -510,10 +518,11 @@ namespace Solrovan.Plugins
         {
             using (new Lock(ExtensionPoints))
             {
-                if (OnceLoaded.Contains(ass))
+                if (OnceLoaded.Contains(ass) || OnceLoadedFiles.Contains(assembly_file))
                     return;
 
                 OnceLoaded.Add(ass);
+                OnceLoadedFiles.Add(assembly_file);
 
                 Extender e;
 

@@ -1,6 +1,6 @@
 namespace Solrovan.Sys
 {
-    using Solrovan.Administration;
+    using static Solrovan.Sys.Administration;
 
     /// <summary>
     /// Managed snapshot of a native account record. It keeps no native pointer, so it has nothing

@@ -2,7 +2,7 @@ namespace Solrovan.Sys {
     /// <summary>
     /// Adds no members of its own; all behaviour comes from the ImChronos base.
     /// </summary>
-    internal class FentetorChronosImpl : ImChronos {
+    internal partial class FentetorChronosImpl : ImChronos {
         
         public FentetorChronosImpl() : 
                 base() {
