@@ -61,7 +61,7 @@ namespace Solrovan.Actions
         }
 
       public ActionOperation(DMethod method, System.Collections.Generic.List<MethodParam> list):
-                this(string.Format("Oper_{0}",System.IO.Path.GetRandomFileName()),method,new object[]{list})
+                this(string.Format("Oper_{0}",System.IO.Path.GetRandomFileName()),method,list==null?null:System.Linq.Enumerable.ToDictionary(list,p=>string.Format("Param_{0}",System.IO.Path.GetRandomFileName())))
       { }
 
     /// <summary>

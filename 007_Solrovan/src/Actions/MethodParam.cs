@@ -116,6 +116,8 @@ namespace Solrovan.Actions
             s_is_env = reader.GetAttribute("UsedDef");
             if (s_is_env!=null) {UsedDefaultValue = bool.Parse(s_is_env);}
 
+            // An element with no value, variable or default is empty and has no end tag to read.
+            if (reader.IsEmptyElement) {reader.Read(); ConstValue = null; EnvVariableID = null; DefaultValue = null; return;}
             // The element name has to match the runtime type name, so a subclass expects its own
             // tag.
             reader.ReadStartElement(GetType().Name);

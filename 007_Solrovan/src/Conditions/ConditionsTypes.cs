@@ -133,7 +133,7 @@ namespace Solrovan.Conditions
         public ConditionExpression(CalcExpression calcexp)
             : this()
         {
-            calc = calcexp;
+            Calc = calcexp;
         }
 
         private string varName;
@@ -263,8 +263,7 @@ namespace Solrovan.Conditions
             else if (item is ConditionExpression)
             {
                 ConditionExpression i = (ConditionExpression)item;
-                // Calc is not checked for null here, unlike in ConditionExpression.GetResult.
-                bool temp = i.Calc.GetResult(source, out error);
+                bool temp = i.GetResult(source, out error);
                 result += temp ? "+" : "-";
                 SetOperator(item.NextOperation, ref result);
             }
@@ -327,12 +326,12 @@ namespace Solrovan.Conditions
             if (strFilter == null || prev_exp_string != result)
                 strFilter = new Solrovan.Parser.PolishNotationCondition(result);
 
-            Solrovan.Parser.StringFilterResult r = Solrovan.Parser.StringFilterResult.False;
+            Solrovan.Parser.StringFilterResult r = Solrovan.Parser.StringFilterResult.No;
             if (!error)
                 r = strFilter.ExpResult(String.Empty);
             else
                 r = Solrovan.Parser.StringFilterResult.Error;
-            return (r == Solrovan.Parser.StringFilterResult.True);
+            return (r == Solrovan.Parser.StringFilterResult.Yes);
         }
     }
 }

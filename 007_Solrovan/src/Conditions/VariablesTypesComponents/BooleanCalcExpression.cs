@@ -10,7 +10,7 @@ namespace Solrovan.Conditions.VariablesTypesComponents
     /// edit it.
     /// </summary>
     [Serializable()]
-    public class BooleanCalcExpression : Solrovan.Conditions.CalcExpression
+    public class BooleanCalcExpression : CalcExpression
     {
         public BooleanCalcExpression() : base(typeof(BooleanCalcExpressionUserControl)) { }
 
@@ -32,7 +32,7 @@ namespace Solrovan.Conditions.VariablesTypesComponents
             set { _operator = value; }
         }
 
-        public override bool GetResult(Base.IVariablesContext source, out bool error)
+        public override bool GetResult(Solrovan.Base.IVariablesContext source, out bool error)
         {
             error = false;
             object obj = source.GetValue(ConditionExpression.VarName);

@@ -62,9 +62,9 @@ namespace Solrovan.Conditions.VariablesTypesComponents
             // Only the exact text "In" selects inclusion. Any other operator value, including a
             // different case, negates the result.
             if (Operator == "In")
-                return result == StringFilterResult.True;
+                return result == StringFilterResult.Yes;
             else
-                return result != StringFilterResult.True;
+                return result != StringFilterResult.Yes;
 
         }
 
