@@ -26,6 +26,20 @@ internal partial class Module1
         return PeekEventEndPoint(endPoint).OnAcceptEvent(wrapped);
     }
 
+    /// <summary>
+    /// Runs after AcceptEvent took the event; the reply, if any, goes back to the engine as a
+    /// copy it owns and fires.
+    /// </summary>
+    internal static unsafe EVENT* OnEvent(NM_EVENT_CLIENT* client, EVENT* evt)
+    {
+        EventHandleHolder* endPoint = (EventHandleHolder*)((byte*)client + 8);
+        if (GetEventEndPoint(endPoint) == null)
+            return null;
+
+        IEvent reply = PeekEventEndPoint(endPoint).OnEvent(new EventImpl(evt));
+        return reply == null ? null : ((EventImpl)reply).CopyNative();
+    }
+
     internal static unsafe void OnScheduledTick(ManagedScheduler.ManagedScheduled* scheduled, [MarshalAs(UnmanagedType.U1)] bool onTime)
     {
     }

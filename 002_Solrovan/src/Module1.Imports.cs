@@ -7,14 +7,6 @@ internal unsafe partial class Module1
     const string EngineLibrary = "SolrovanEngine";
 
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int CTimeGetDay(ATL.CTime* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int CTimeGetMonth(ATL.CTime* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int CTimeGetYear(ATL.CTime* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern uint GetCurrentThreadId();
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
     internal static extern void _invalid_parameter_noinfo();
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
     internal static extern long _time64(long* p0);
@@ -129,69 +121,7 @@ internal unsafe partial class Module1
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
     internal static extern int AddRefObject(REF_COUNTED_OBJ* p0);
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern P_BLOCK* BlockListFirst(CList2Base* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern P_BLOCK* BlockListNext(CList2ElBs* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* e_getTypeCaption(AtlStringRef* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern EVENT_INFO* event_get_info(NativeRecordA* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern NC_NODE* event_to_NC(NativeRecordA* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void fh_event_unsubscribe(EVENT_PROVIDER* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int fh_gettim(FONO_LABEL_INFO* p0, int p1, uint p2);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void fh_sztim(FONO_LABEL_INFO* p0, int p1, int p2, uint p3);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern uint fh_top_getplaytime_in_ms(FONO_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern uint fh_top_getruntime_in_ms(FONO_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* FonoInfoGetFullMediaId(FONO_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern float FonoInfoGetGain(FONO_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void FonoInfoSetGain(FONO_INFO* p0, float p1);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PH_ATTRIB* FonoStringInfoGetArtist(FONO_STRING_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PH_ATTRIB* FonoStringInfoGetAuthor(FONO_STRING_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PH_ATTRIB* FonoStringInfoGetCategory(FONO_STRING_INFO* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int GetChildCount(NC_NODE* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern NC_NODE* GetChildNode(NC_NODE* p0, int p1);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* GetNodeName(NC_NODE* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern CList2ElBs* gti(CList2ElBs* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern AtlStringRef* gvx(P_FILE* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
     internal static extern void InitTimeInt64(CTimeInt64* p0, long p1);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern NC_NODE* ncnode_clone(NC_NODE* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern EVENT_PROVIDER* nmec_get_provider(NM_CLIENT* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] 
-    internal static extern bool NMEC_getIfMaster(NM_CLIENT* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int NullableGetValue(NULLABLE_INT* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int NullableIsNull(NULLABLE_INT* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern P_ELEM* PElemClone(P_ELEM* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int PElemLoadFileInfo(P_ELEM* p0, int p1, int p2, int p3, int p4, int p5);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PH_ATTRIB_VAL* PhAttribGetFirstValue(PH_ATTRIB* p0);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PH_ATTRIB* PhAttribsFind(PH_ATTRIBS* p0, uint p1);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int PListIsEditable(P_LIST* p0);
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
     internal static extern int ReleaseObject(REF_COUNTED_OBJ* p0);
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
@@ -400,86 +330,4 @@ internal unsafe partial class Module1
     internal static extern void hbf(NativeRecordT* p0);
     [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
     internal static extern void ChronosRefresh(IChronos* chronos, string scheduler_id);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void FonoInfoAssign(FONO_INFO* dst, FONO_INFO* src);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern FONO_INFO* FonoInfoClone(FONO_INFO* src);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void FonoInfoDelete(FONO_INFO* info);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PARAM_TREE_ELEM* GetPluginSettingsNode(string unique_id, int scope);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void NullableSetNull(NULLABLE_INT* n);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void NullableSetValue(NULLABLE_INT* n, int value);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int PElemFromXml(P_ELEM* el, string xml);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void PElemRelease(P_ELEM* el);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* PElemToXml(P_ELEM* el);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void PListClose(P_LIST* list, I_USER* user);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int PListFromXml(P_LIST* list, string xml);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* PListGetPath(P_LIST* list);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern P_LIST* PListOpen(string folder_path, int year, int month, int day, I_USER* user);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* PListToXml(P_LIST* list);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PARAM_TREE_ELEM* ParamTreeAddNode(PARAM_TREE_ELEM* node, string path, string name_for_user);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PARAM_TREE_ELEM* ParamTreeFind(PARAM_TREE_ELEM* node, string path);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* ParamTreeGetValue(PARAM_TREE_ELEM* node, string path);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PARAM_TREE_ELEM* ParamTreeNext(PARAM_TREE_ELEM* node);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void ParamTreeSetValue(PARAM_TREE_ELEM* node, string path, string value);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void PhAttribAddValue(PH_ATTRIB* attrib, uint id, string name, int pos);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void PhAttribClearValues(PH_ATTRIB* attrib);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern PH_ATTRIB* PhAttribsFindOrAdd(PH_ATTRIBS* attribs, uint id);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern SCHEDULE* ScheduleFolderAt(int index);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern int ScheduleFolderCount(int refresh);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void ScheduleFolderOpenAhead(string folder_path);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern I_USER* ScheduleUserCreate();
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void ScheduleUserRelease(I_USER* user);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern EVENT* event_create();
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void event_delete(NativeRecordA* evt);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* event_get_receiver(NativeRecordA* evt);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* event_get_sender(NativeRecordA* evt);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void event_set_receiver(NativeRecordA* evt, string address);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void event_set_sender(NativeRecordA* evt, string address);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void event_set_type(NativeRecordA* evt, string type);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern EVENT* nc_to_event(NC_NODE* node);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern NC_NODE* ncnode_add_child(NC_NODE* node, string path, string name_for_user);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern NC_NODE* ncnode_child(NC_NODE* node, string path);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern sbyte* ncnode_child_value(NC_NODE* node, string path);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void ncnode_set_value(NC_NODE* node, string path, string value);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void nmec_delete(NM_EVENT_CLIENT* client);
-    [System.Runtime.InteropServices.DllImport(EngineLibrary, CharSet = System.Runtime.InteropServices.CharSet.Ansi)] 
-    internal static extern void nmec_subscribe(NM_CLIENT* client, string type, string receiver, string sender, string host_name);
 }

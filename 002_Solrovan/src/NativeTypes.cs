@@ -57,13 +57,24 @@ internal struct FONO_INFO {
     public uint smplFreq;
     public uint smplTotal;
     public FONO_LABEL_INFO li;
+    public float gain;
 }
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 internal struct FONO_INFO_ORIGINAL { public FONO_INFO Info; }
-[StructLayout(LayoutKind.Sequential, Size = 12)]
-internal struct PH_ATTRIBS { }
-[StructLayout(LayoutKind.Sequential, Size = 12)]
-internal struct PH_ATTRIB { }
+/// <summary>
+/// An attribute set: its list of attributes at 4 (the list core of AttribBase).
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 12)]
+internal struct PH_ATTRIBS { [FieldOffset(4)] public CList2Base list; }
+/// <summary>
+/// One attribute of a set: its link, its id and the list of its values.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct PH_ATTRIB {
+    [FieldOffset(0)] public CList2ElBs link;
+    [FieldOffset(12)] public uint id;
+    [FieldOffset(16)] public CList2Base values;
+}
 [StructLayout(LayoutKind.Explicit, Size = 28)]
 internal struct PH_ATTRIB_VAL {
     [FieldOffset(0)] public CList2ElBs link;
@@ -116,7 +127,7 @@ internal struct P_ELEM {
     public PH_ATTRIBS m_Attribs;
 }
 [StructLayout(LayoutKind.Sequential, Size = 176)]
-internal struct P_FILE { }
+internal struct P_FILE { public AtlStringRef FileName; }
 [StructLayout(LayoutKind.Explicit, Size = 448)]
 internal struct P_BLOCK {
     [FieldOffset(0)] public P_FILE File;
@@ -186,6 +197,12 @@ internal struct ChronosHandle { }
 internal struct GcRoot { }
 [StructLayout(LayoutKind.Explicit, Size = 76)]
 internal struct PARAM_TREE_ELEM {
+    [FieldOffset(0)] public int Parent;
+    [FieldOffset(4)] public int FirstChild;
+    [FieldOffset(8)] public int NextSibling;
+    [FieldOffset(12)] public AtlStringRef Value;
+    [FieldOffset(16)] public int HasValue;
+    [FieldOffset(20)] public AtlStringRef NameForUser;
     [FieldOffset(72)] public AtlStringRef Name;
 }
 [StructLayout(LayoutKind.Explicit, Size = 176)]

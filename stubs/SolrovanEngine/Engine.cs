@@ -26,7 +26,7 @@ namespace SolrovanEngine
 
     /// <summary>
     /// The host's config file. "name value" lines set the engine (root_path, language_id,
-    /// log_folder, log_name, failure_policy); "plugin FILE CLASS SITE_ID" starts a plugin, and the
+    /// log_folder, log_name, failure_policy, data_folder, user); "plugin FILE CLASS SITE_ID" starts a plugin, and the
     /// indented lines after it are its config lines. '#' starts a comment line. Relative paths are
     /// taken from the config file's folder.
     /// </summary>
@@ -122,6 +122,7 @@ namespace SolrovanEngine
             string policy;
             FailurePolicy = cfg.Settings.TryGetValue("failure_policy", out policy) ? int.Parse(policy) : 0;
             Module1.MainThreadId = (uint)Thread.CurrentThread.ManagedThreadId;
+            EngineData.Configure(cfg);
         }
 
         public static void Start()

@@ -501,8 +501,8 @@ namespace Bribenor
                 Meters.TryGetValue(mtr, out mtr_info);
                 if (mtr_info != null)
                 {
-                    float l = Convert.ToSingle(v.GetValue("l"));
-                    float r = Convert.ToSingle(v.GetValue("r"));
+                    float l = Convert.ToSingle(v.GetValue("l"), System.Globalization.CultureInfo.InvariantCulture);
+                    float r = Convert.ToSingle(v.GetValue("r"), System.Globalization.CultureInfo.InvariantCulture);
                     // Peaks are fed to MeterData before its bars are read, so every panel gets the
                     // values after this sample.
                     mtr_info.MtrData.NewPeaks(l, r);

@@ -166,6 +166,7 @@ namespace Infopanel
 
         public void Shutdown()
         {
+            EventSubscription.Disconnect();
             Stop = true;
             if (SendLoop != null)
             {

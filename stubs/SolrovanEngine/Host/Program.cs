@@ -10,7 +10,7 @@ namespace SolrovanEngine
         static int Main(string[] args)
         {
             string config = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolrovanHost.cfg");
-            return Engine.Run(config, Console.In, Console.Out);
+            return Engine.Run(config, new HostConsole(config, new DataConsole(Console.In, Console.Out), Console.Out), Console.Out);
         }
     }
 }

@@ -15,7 +15,10 @@ namespace Solrovan.Sys
         DL_TEXT = 1,
         DL_ERROR = 1 << 3,
         DL_WARN = 1 << 2,
-        DL_NONE = -1
+        DL_NONE = -1,
+        // The names the plugins log with.
+        EVT_LOG_DEBUG = DL_TEXT, EVT_LOG_INFO = DL_TEXT, INFORM = DL_TEXT, INTERNAL = DL_TEXT,
+        EVT_LOG_WARNING = DL_WARN, WARNING = DL_WARN
     }
 }
 
@@ -28,7 +31,7 @@ namespace Solrovan
     {
         void SetValue(string path, object value);
         object GetValue(string path);
-        IValueContainer CreateNode(string path, string name_for_user);
+        IValueContainer CreateNode(string path, string name_for_user = null);
         IValueContainer FindNode(string path);
         string ContainerName { get; }
     }

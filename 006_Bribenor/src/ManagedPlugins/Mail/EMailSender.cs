@@ -153,8 +153,9 @@ namespace ManagedPlugins.Mail
                 }
                 this.State = STATE.IDLE;
             }
-            // Called outside the lock; CheckQueue takes the lock again itself.
-            CheckQueue();
+            // Called outside the lock, and a moment later from the pool: Mono's client stays busy
+            // until this handler has returned, and refuses a SendAsync started before.
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate { System.Threading.Thread.Sleep(100); CheckQueue(); });
         }
 
         void CheckQueue()
@@ -209,11 +210,12 @@ namespace ManagedPlugins.Mail
 
         private void OnEnterCacelled()
         {
-            // Without a host, a fresh SmtpClient is created that has no SendCompleted handler
-            // attached.
             _Params = ParamsToSet;
             if (string.IsNullOrEmpty(this._Params.Host))
+            {
                 this.SmtpTarget = new SmtpClient();
+                this.SmtpTarget.SendCompleted += new SendCompletedEventHandler(OnMailSent);
+            }
             else
             {
                 this.SmtpTarget.Host = this._Params.Host;
