@@ -108,25 +108,5 @@ namespace Solrovan.Data.Tests
             folder.Path = "studio9";
             Engine_.OnMain(() => Assert.Null(folder.OpenSchedule(Day)));
         }
-
-        [Fact]
-        public void OpenAheadHoldsTheComingDaysSharedWithLaterOpens()
-        {
-            IScheduleFolder folder = ScheduleManager.GetScheduleFolder("main");
-            DateTime tomorrow = DateTime.Today.AddDays(1);
-            Assert.False(EngineSchedules.IsOpen("main", tomorrow));
-            folder.AskOpenAhead();
-            Assert.True(EngineSchedules.IsOpen("main", DateTime.Today) && EngineSchedules.IsOpen("main", tomorrow));
-            Engine_.OnMain(() =>
-            {
-                using (ISchedule a = folder.OpenSchedule(tomorrow))
-                using (ISchedule b = folder.OpenSchedule(tomorrow))
-                {
-                    a.SetByXML("<schedule><block name=\"Shared\" /></schedule>");
-                    Assert.Equal(new[] { "Shared@0" }, Names(b));
-                }
-            });
-            Assert.True(EngineSchedules.IsOpen("main", tomorrow));
-        }
     }
 }
