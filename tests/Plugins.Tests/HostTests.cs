@@ -1,6 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
+using Tests.Shared;
 using Xunit;
 
 namespace Plugins.Tests
@@ -13,19 +12,8 @@ namespace Plugins.Tests
         [Fact]
         public void HostRunsTheSampleConfig()
         {
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
-            ProcessStartInfo start = new ProcessStartInfo("mono", "SolrovanHost.exe Bribenor.cfg");
-            start.WorkingDirectory = folder;
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            Process host = Process.Start(start);
-            host.StandardInput.Write("host PanelDemo\nsleep 300\nfire MTR /node1.sw - G1.m2{ l=-6 r=-7 }\nstop\n");
-            host.StandardInput.Close();
-            string output = host.StandardOutput.ReadToEnd();
-            Assert.True(host.WaitForExit(30000));
+            string output = HostProcess.Run("Bribenor.cfg", "host PanelDemo\nsleep 300\nfire MTR /node1.sw - G1.m2{ l=-6 r=-7 }\nstop\n");
 
-            Assert.Equal(0, host.ExitCode);
             Assert.Contains("created mail1 (ManagedPlugins.Mail.EMailSender)", output);
             Assert.Contains("sent FLASH_PROPERTY - /PanelA.Main IndicatorMode{ text=\"Group one\" }", output);
             Assert.Contains("sent FLASH_METHOD dispatcher1 /PanelA.Main s00{ DrawIndPeaks{ a1=-12.5 a2=-56 a3=-12.5 a4=-56 } } s01{ DrawIndPeaks{ a1=-20 a2=-21 a3=-20 a4=-21 } }", output);

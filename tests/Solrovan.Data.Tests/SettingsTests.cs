@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
+using Tests.Shared;
 using System.IO;
 using Solrovan.Plugins;
 using Xunit;
@@ -40,18 +40,7 @@ namespace Solrovan.Data.Tests
             File.WriteAllText(Path.Combine(dir, "Counter.cs"), Counter);
             File.WriteAllText(Path.Combine(dir, "host.cfg"), "root_path .\nlanguage_id 1033\nlog_folder logs\nlog_name Host\ndata_folder data\nuser anna\nplugin Counter.cs Counter.CounterPlugin counter1\n");
             for (int run = 0; run < 2; ++run)
-            {
-                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolrovanHost.exe") + "\" \"" + Path.Combine(dir, "host.cfg") + "\"");
-                start.UseShellExecute = false;
-                start.RedirectStandardInput = true;
-                start.RedirectStandardOutput = true;
-                using (Process host = Process.Start(start))
-                {
-                    host.StandardInput.WriteLine("stop");
-                    host.StandardOutput.ReadToEnd();
-                    Assert.True(host.WaitForExit(120000));
-                }
-            }
+                HostProcess.Run(Path.Combine(dir, "host.cfg"), "stop\n");
             Assert.Contains("counter1 run 2", File.ReadAllText(Path.Combine(dir, "logs", "Host.txt")));
         }
 

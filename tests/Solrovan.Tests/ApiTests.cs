@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
+using Tests.Shared;
 using System.IO;
 using System.Windows.Forms;
 using Solrovan;
@@ -97,18 +97,7 @@ namespace Solrovan.Tests
                 "plugin Greeter.cs Greeter.GreeterPlugin g1\n    greeting Привет-=-Hello\n" +
                 "plugin Greeter.cs Greeter.GreeterPlugin g2\n    target news\n    wrong line here\n");
 
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolrovanHost.exe") + "\" \"" + Path.Combine(dir, "host.cfg") + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            using (Process host = Process.Start(start))
-            {
-                host.StandardInput.WriteLine("stop");
-                string output = host.StandardOutput.ReadToEnd();
-                Assert.True(host.WaitForExit(120000));
-                Assert.Equal(0, host.ExitCode);
-                Assert.Contains("stopped", output);
-            }
+            Assert.Contains("stopped", HostProcess.Run(Path.Combine(dir, "host.cfg"), "stop\n"));
             string log = File.ReadAllText(Path.Combine(dir, "logs", "Host.txt"));
             Assert.Contains("g1: Привет, world", log);
             Assert.Contains("g2: config line refused: wrong line here", log);
