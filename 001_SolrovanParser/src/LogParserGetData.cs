@@ -20,7 +20,8 @@ namespace Solrovan.Parser
         /// Reads the entries of the files of Files, oldest file first, each from its saved position.
         /// An entry is one line of tab-separated fields: thread, date, time, record type, group,
         /// subgroup, message. Only whole lines are read, so a line still being written is read next
-        /// time. Entries outside begin..end are passed over. Returns the filled list or table
+        /// time. Entries before begin are passed over; the read of a file ends at its first entry after
+        /// end, which is left for the next read. Returns the filled list or table
         /// (created when data is null), or null when there are no files to read.
         /// </summary>
         private object GetData(object data, DateTime begin, DateTime end, StringFilterGroup expressions, ManualResetEvent stop_event, GettingRecord rec_method, GettingData data_in)
@@ -84,13 +85,18 @@ namespace Solrovan.Parser
                     DateTime datetime;
 
                     line_begin = i + 1;
+
+                    if (by_fields.Length >= LogParser.MAX_FIELDS_IN_RECORD - 1 &&
+                        DateTime.TryParseExact(by_fields[1] + " " + by_fields[2], LogParser.DATETIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out datetime))
+                    {
+                        // A file's entries are in time order: one after the period ends the read of
+                        // this file and stays unread, as does the one RecordAnalyze refuses.
+                        if (datetime > end) break;
+                        if (datetime >= begin)
+                            go_on = this.RecordAnalyze(list, table, record, file_name, Environment.MachineName, source_name, by_fields, 0, record.Length, datetime, expressions, rec_method, data_in);
+                        if (!go_on) break;
+                    }
                     file.Position = start + line_begin;
-
-                    if (by_fields.Length < LogParser.MAX_FIELDS_IN_RECORD - 1) continue;
-                    if (!DateTime.TryParseExact(by_fields[1] + " " + by_fields[2], LogParser.DATETIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out datetime)) continue;
-                    if (datetime < begin || datetime > end) continue;
-
-                    go_on = this.RecordAnalyze(list, table, record, file_name, Environment.MachineName, source_name, by_fields, 0, record.Length, datetime, expressions, rec_method, data_in);
 
                     if (go_on && this.ProgressCallback != null)
                         go_on = this.ProgressCallback(index * 100 / files.Count, (int)((long)line_begin * 100 / bytes.Length), file_name);

@@ -9,7 +9,8 @@ namespace Solrovan.Parser
         /// Turns an infix expression into postfix tokens appended to workexp. Keywords run up to
         /// the next '&amp;', '|', '(' or ')' and are trimmed, so they may hold spaces. An empty
         /// expression gives one empty keyword, which every record contains. Unbalanced brackets or
-        /// keywords left without an operator throw; surplus operators are left for ExpResult to reject.
+        /// keywords left without an operator give null, which ExpResult answers with Error; surplus
+        /// operators are left for ExpResult to reject.
         /// </summary>
         protected List<string> GetWorkexp(string value, List<string> workexp)
         {
@@ -43,7 +44,7 @@ namespace Solrovan.Parser
                     while (HEAD != null && HEAD.Value != '(')
                         depth = this.AddOperator(workexp, ref HEAD, depth);
                     // A closing bracket needs its opening one; the end of the text needs none left.
-                    if ((HEAD == null) != last) throw new Exception("Logical expression is error!");
+                    if ((HEAD == null) != last) return null;
                     ExpResultDEL(ref HEAD);
                 }
                 else
@@ -56,7 +57,7 @@ namespace Solrovan.Parser
 
             // More keywords than operators can join would leave ExpResult a list with no operator
             // to reduce. Too many operators are found by ExpResult itself.
-            if (depth > 1) throw new Exception("Logical expression is error!");
+            if (depth > 1) return null;
             if (workexp.Count == 0) workexp.Add(string.Empty);
 
             return workexp;

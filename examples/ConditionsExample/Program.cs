@@ -18,6 +18,11 @@ namespace ConditionsExample
         static void Main(string[] args)
         {
             Condition condition = Condition.Load(args[0]);
+            if (condition == null)
+            {
+                Console.WriteLine("The condition file {0} cannot be read.", args[0]);
+                return;
+            }
             var source = new ConditionsCheckSource();
             for (int i = 2; i < args.Length; i++)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Solrovan.Parser;
 
 namespace ParserExample
@@ -11,8 +12,14 @@ namespace ParserExample
         static void Main(string[] args)
         {
             LogParser parser = new LogParser(new FilesHistory("example", args[0]), false);
-            foreach (RecordData record in parser.DataByAll(null))
-                Console.WriteLine("{0:yyyy-MM-dd HH:mm:ss} {1} {2} {3}/{4}: {5}", record.DateTime, record.SourceName, record.MsgType, record.GroupType, record.GroupTypeLow, record.Message);
+            List<RecordData> records = parser.DataByAll(null);
+            if (records == null)
+            {
+                Console.WriteLine("The folder {0} cannot be read.", args[0]);
+                return;
+            }
+            foreach (RecordData record in records)
+                Console.WriteLine("{0:yyyy-MM-dd HH:mm:ss} {1} {2} {3}/{4}: {5}", record.DateTime, record.SourceName, record.RecordType, record.GroupType, record.GroupTypeLow, record.Message);
         }
     }
 }

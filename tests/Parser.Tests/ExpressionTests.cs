@@ -33,12 +33,18 @@ namespace Parser.Tests
         }
 
         [Theory]
-        [InlineData("a b)")]
-        [InlineData("(a|b")]
         [InlineData("(a)(b)")]
-        public void MalformedExpressionsThrow(string expression)
+        [InlineData("disk&(full")]
+        [InlineData("warn)|disk")]
+        public void BracketMistakesBuildFiltersThatAnswerError(string expression)
         {
-            Assert.ThrowsAny<Exception>(() => new PolishNotationCondition(expression));
+            List<JurnalMessage> journal = new List<JurnalMessage>();
+            StringFilterGroup group = new StringFilterGroup("", expression, "warn", "", journal.Add);
+
+            Assert.Equal(StringFilterResult.Error, group.ErrorExp.ExpResult("disk full error fatal"));
+            Assert.Equal(StringFilterResult.Error, new PolishNotationCondition(expression).ExpResult("a b"));
+            Assert.Equal(MessagesType.Warning, group.Result("warn disk error"));
+            Assert.Empty(journal);
         }
 
         [Fact]

@@ -111,14 +111,25 @@ namespace Parser.Tests
             }
         }
 
+        /// <summary>Runs body with a new registry key for read positions, and deletes the key.</summary>
+        private static void WithPositionsKey(Action<RegistryKey> body)
+        {
+            string key = @"Software\ParserTests\" + Guid.NewGuid().ToString("N");
+            try
+            {
+                body(Registry.CurrentUser.CreateSubKey(key));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            }
+        }
+
         [Fact]
         public void PositionsResumeAcrossParsersThroughTheRegistry()
         {
             using (LogFolder folder = Sample())
-            {
-                string key = @"Software\ParserTests\" + Guid.NewGuid().ToString("N");
-                RegistryKey root = Registry.CurrentUser.CreateSubKey(key);
-                try
+                WithPositionsKey(root =>
                 {
                     Assert.Equal(4, new LogParser(new FilesHistory("src", root, folder.Path), false).DataByAll(null).Count);
                     folder.Append("engine.txt", LogFolder.Line("11:00:00", "Error", "MAIN", "new one"));
@@ -127,12 +138,23 @@ namespace Parser.Tests
 
                     Assert.Equal("new one", Assert.Single(second).Message);
                     Assert.Equal(5, new LogParser(new FilesHistory("src", root, folder.Path), true).DataByAll(null).Count);
-                }
-                finally
+                });
+        }
+
+        [Fact]
+        public void EntriesNotTakenStayForTheNextRead()
+        {
+            using (LogFolder folder = Sample())
+                WithPositionsKey(root =>
                 {
-                    Registry.CurrentUser.DeleteSubKeyTree(key, false);
-                }
-            }
+                    Func<LogParser> parser = () => new LogParser(new FilesHistory("src", root, folder.Path), false);
+
+                    // The period ends before the warning; then an empty filter group refuses it.
+                    Assert.Equal(2, parser().DataByPeriod(DateTime.MinValue, new DateTime(2024, 5, 1, 10, 5, 0, 500), null, null).Count);
+                    Assert.Empty(parser().DataByPeriod(DateTime.MinValue, DateTime.MaxValue, new StringFilterGroup(null, null, null, null), null));
+
+                    Assert.Equal(new[] { "late start d=5000", "clip d=7000" }, parser().DataByAll(null).ConvertAll(r => r.Message));
+                });
         }
 
         [Fact]

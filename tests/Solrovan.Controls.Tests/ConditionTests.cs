@@ -56,6 +56,16 @@ namespace Solrovan.Controls.Tests
         }
 
         [Fact]
+        public void Subgroup_without_operator_before_it_fails_the_check()
+        {
+            // b = true (x > 3 And s In "abc"), with no operator chosen after b
+            var root = new ConditionGroup();
+            root.Add(Exp("b", new BooleanCalcExpression { ComparisonValue = true }));
+            root.Add(XAndS().Group);
+            Assert.False(new Condition { Group = root }.Check(Source("b", true, "x", 5, "s", "abc")));
+        }
+
+        [Fact]
         public void Wrong_value_type_is_an_error_and_fails_the_check()
         {
             Condition c = XAndS();
