@@ -33,6 +33,7 @@ namespace Solrovan.Controls.Tests
             {
                 { "x", new VariableDescription(typeof(int), "X") },
                 { "n", new VariableDescription(typeof(long), "N") },
+                { "m", new VariableDescription(typeof(long), "M") },
                 { "s", new VariableDescription(typeof(string), "S") },
             };
         }
@@ -44,6 +45,12 @@ namespace Solrovan.Controls.Tests
             f.Show();
             Application.DoEvents();
             return f;
+        }
+
+        /// <summary>Clicks the control of an expression row's button panel that lies at x, y.</summary>
+        static void ClickAt(Control row, int x, int y)
+        {
+            ((Button)Get<Panel>(row, "panButtons").GetChildAtPoint(new System.Drawing.Point(x, y))).PerformClick();
         }
 
         static ConditionGroup ThreeNodes()
@@ -98,6 +105,14 @@ namespace Solrovan.Controls.Tests
                 Assert.Equal(">", ((LongCalcExpression)exp.Calc).Operator);
                 Assert.Equal(7m, ((LongCalcExpression)exp.Calc).ComparisonValue);
 
+                // another variable of the same type keeps the comparison and its value
+                LongCalcExpression calc = (LongCalcExpression)exp.Calc;
+                Get<ComboBox>(set, "cmbVariables").SelectedItem = "m";
+                Assert.Equal("m", exp.VarName);
+                Assert.Equal("m", Get<ComboBox>(set, "cmbVariables").SelectedItem);
+                Assert.Same(calc, exp.Calc);
+                Assert.Equal(7m, calc.ComparisonValue);
+
                 Get<ComboBox>(set, "cmbVariables").SelectedItem = "s";
                 Assert.IsType<StringCalcExpression>(exp.Calc);
                 Assert.Single(table.Controls.OfType<CalcExpressionUserControl>());
@@ -118,16 +133,19 @@ namespace Solrovan.Controls.Tests
                 var table = Get<TableLayoutPanel>(editor, "tlpControls");
                 int height = editor.Height;
 
-                Get<Button>(table.Controls[0], "btnDown").PerformClick();
+                // where the buttons show: up at the top left, down under it, remove to their right
+                ClickAt(table.Controls[0], 12, 18);
                 Assert.Equal(new[] { sub, first, last }, g.Nodes);
-                Get<Button>(table.Controls[2], "btnUp").PerformClick();
+                ClickAt(table.Controls[2], 12, 6);
                 Assert.Equal(new[] { sub, last, first }, g.Nodes);
                 Assert.Equal(new[] { 0, 1, 2 }, table.Controls.Cast<Control>().Select(c => table.GetRow(c)));
+                Application.DoEvents();
+                Assert.True(table.Controls[0].Top < table.Controls[1].Top && table.Controls[1].Top < table.Controls[2].Top);
                 Assert.Equal(ELogicOperarions.None, first.NextOperation);
                 Assert.False(Get<Button>(table.Controls[0], "btnUp").Enabled);
 
                 Control row = table.Controls[1];
-                Get<Button>(row, "btnRemove").PerformClick();
+                ClickAt(row, 38, 12);
                 Assert.Equal(new[] { sub, first }, g.Nodes);
                 Assert.Equal(new[] { sub, first }, table.Controls.Cast<ViewElement>().Select(r => Get<ConditionItem>(r, "condition_item")));
                 Assert.Equal(height - row.Height, editor.Height);

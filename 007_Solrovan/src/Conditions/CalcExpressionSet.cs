@@ -212,10 +212,8 @@ namespace Solrovan.Conditions
                         }
                     }
 
-                    if (isChange)
-                    {
-                        _current_calc_exp.VarName = var_name;
-                    }
+                    // The name follows the choice whether or not Calc was replaced.
+                    _current_calc_exp.VarName = var_name;
                 }
             }
             ResetControl();

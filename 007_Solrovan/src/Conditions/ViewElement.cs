@@ -25,6 +25,7 @@ namespace Solrovan.Conditions
         {
             btnUp = new Button();
             btnUp.Name = "btnUp";
+            btnUp.Location = new Point(0, 0);
             btnUp.Size = new Size(25, 12);
             btnUp.Text = "\u25B2";
             btnUp.Font = new Font(FontFamily.GenericSansSerif, 5F);
@@ -32,6 +33,7 @@ namespace Solrovan.Conditions
 
             btnDown = new Button();
             btnDown.Name = "btnDown";
+            btnDown.Location = new Point(0, 12);
             btnDown.Size = new Size(25, 12);
             btnDown.Text = "\u25BC";
             btnDown.Font = new Font(FontFamily.GenericSansSerif, 5F);
@@ -39,6 +41,7 @@ namespace Solrovan.Conditions
 
             btnRemove = new Button();
             btnRemove.Name = "btnRemove";
+            btnRemove.Location = new Point(26, 0);
             btnRemove.Size = new Size(25, 23);
             btnRemove.Text = "X";
             btnRemove.Click += new EventHandler(btnRemove_Click);
