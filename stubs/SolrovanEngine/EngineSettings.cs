@@ -296,6 +296,11 @@ internal unsafe partial class Module1
             return SettingsTree.Walk(node, path, false);
     }
 
+    internal static PARAM_TREE_ELEM* ParamTreeFirstChild(PARAM_TREE_ELEM* node)
+    {
+        return (PARAM_TREE_ELEM*)NativeHeap.At(node->FirstChild);
+    }
+
     internal static PARAM_TREE_ELEM* ParamTreeNext(PARAM_TREE_ELEM* node)
     {
         return (PARAM_TREE_ELEM*)NativeHeap.At(node->NextSibling);

@@ -66,7 +66,9 @@ namespace Solrovan.Data.Tests
             Assert.Null(personal.FindNode("fonts"));
             personal.CreateNode("fonts", "Fonts");
             Assert.Equal(new[] { "fonts" }, Names(personal.FindNode("fonts")));
-            Assert.Equal(new[] { "colors", "fonts" }, Names(colors));
+            // a node, then its children, and nothing outside it
+            Assert.Equal(new[] { "colors", "bg" }, Names(colors));
+            Assert.Equal(new[] { "orphan1", "colors", "fonts" }, Names(personal));
             Assert.Null(site.GetSettingsNode((SettingsScope)3));
             Assert.Contains("user_name=\"Fonts\"", File.ReadAllText(Path.Combine(Engine_.Data, "settings.xml")));
         }

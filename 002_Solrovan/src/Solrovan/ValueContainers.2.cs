@@ -68,7 +68,7 @@ unsafe internal partial class ParamTreeVC {
 
 unsafe internal partial class ParamContainerEnumer {
  /// <summary>
- /// The first step visits the root node itself, the next ones its following siblings.
+ /// The first step visits the root node itself, the next ones its children in order.
  /// </summary>
  public virtual bool MoveNext ()
  {
@@ -77,6 +77,8 @@ unsafe internal partial class ParamContainerEnumer {
      CurrentNode = RootNode;
      AtHead = false;
    }
+   else if (CurrentNode == RootNode)
+     CurrentNode = Module1.ParamTreeFirstChild(RootNode);
    else if (CurrentNode != null)
      CurrentNode = Module1.ParamTreeNext(CurrentNode);
    return CurrentNode != null;

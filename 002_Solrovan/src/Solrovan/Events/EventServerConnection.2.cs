@@ -19,11 +19,16 @@ namespace Solrovan.Events
             nmec_subscribe(NativeEventClient->client, type ?? "", receiver ?? "", sender ?? "", host_name ?? "");
         }
 
+        /// <summary>
+        /// The client is cleared before it is deleted, so that a second Disconnect, from the
+        /// client's own thread or another, finds nothing to do.
+        /// </summary>
         public void Disconnect()
         {
-            if (NativeEventClient != null)
-                nmec_delete(NativeEventClient);
+            NM_EVENT_CLIENT* client = NativeEventClient;
             NativeEventClient = null;
+            if (client != null)
+                nmec_delete(client);
         }
     }
 }
