@@ -98,7 +98,7 @@ namespace Solrovan.Parser
                     }
                     file.Position = start + line_begin;
 
-                    if (go_on && this.ProgressCallback != null)
+                    if (this.ProgressCallback != null)
                         go_on = this.ProgressCallback(index * 100 / files.Count, (int)((long)line_begin * 100 / bytes.Length), file_name);
                 }
                 index++;

@@ -151,7 +151,6 @@ namespace Solrovan.Conditions
                 ConditionExpression _current_calc_exp = ConditionExpression;
                 if (_current_calc_exp != null)
                 {
-                    bool isChange = false;
                     // Calc is replaced only when its class does not match the variable type, so
                     // picking another variable of the same type keeps the entered value; types
                     // other than these seven leave Calc unchanged.
@@ -160,7 +159,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(StringCalcExpression))
                         {
                             _current_calc_exp.Calc = new StringCalcExpression();
-                            isChange = true;
                         }
                     }
                     if (type_t == typeof(bool))
@@ -168,7 +166,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(BooleanCalcExpression))
                         {
                             _current_calc_exp.Calc = new BooleanCalcExpression();
-                            isChange = true;
                         }
                     }
                     if (type_t == typeof(int))
@@ -176,7 +173,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(IntegerCalcExpression))
                         {
                             _current_calc_exp.Calc = new IntegerCalcExpression();
-                            isChange = true;
                         }
                     }
                     if (type_t == typeof(long))
@@ -184,7 +180,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(LongCalcExpression))
                         {
                             _current_calc_exp.Calc = new LongCalcExpression();
-                            isChange = true;
                         }
                     }
                     if (type_t == typeof(float))
@@ -192,7 +187,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(FloatCalcExpression))
                         {
                             _current_calc_exp.Calc = new FloatCalcExpression();
-                            isChange = true;
                         }
                     }
                     if (type_t == typeof(double))
@@ -200,7 +194,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(DoubleCalcExpression))
                         {
                             _current_calc_exp.Calc = new DoubleCalcExpression();
-                            isChange = true;
                         }
                     }
                     if (type_t == typeof(DateTime))
@@ -208,7 +201,6 @@ namespace Solrovan.Conditions
                         if (_current_calc_exp.Calc == null || _current_calc_exp.Calc.GetType() != typeof(DateTimeCalcExpression))
                         {
                             _current_calc_exp.Calc = new DateTimeCalcExpression();
-                            isChange = true;
                         }
                     }
 
