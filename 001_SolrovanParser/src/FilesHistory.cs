@@ -273,6 +273,7 @@ namespace Solrovan.Parser
                 if (subkey == null) { result = false; }
                 else
                 {
+                    subkey.Close();
                     // Passing false means no exception is thrown if the key is already gone.
                     this.RKeyRoot.DeleteSubKey(filename, false);
                     result = true;

@@ -278,6 +278,7 @@ namespace Solrovan.Parser
 			{
 				txtLogPath.Text = dlg.SelectedPath;				
 			}
+			dlg.Dispose();
 		}
 
 		private void txtLogPath_Leave(object sender, EventArgs e)

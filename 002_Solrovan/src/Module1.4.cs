@@ -73,8 +73,8 @@ internal partial class Module1
         ChronosHandle* chronosHandle = (ChronosHandle*)((byte*)scheduler + 64);
 
         // The target is stored first so that OnInclude receives the object the handle now keeps
-        // alive.
-        SetChronosTarget(chronosHandle, new FentetorChronosImpl());
+        // alive; it is bound to the engine's chronos that includes the scheduler.
+        SetChronosTarget(chronosHandle, new FentetorChronosImpl { NativeChronos = chronos });
         GetSchedulerTarget((SchedulerHandle*)((byte*)scheduler + 60)).OnInclude(GetChronosTarget(chronosHandle));
     }
 

@@ -44,9 +44,9 @@ namespace HtmlConvertor
                                 // column both become 5 characters plus 2 spaces, 7 in all.
                                 int nLength = GetMaxTextLength(parentNode, i);
                                 string strSpace = GetNodeText(grandSonNode);
-                                // An empty cell writes nothing, not even padding, so the cells
-                                // after it in that row shift left.
-                                if (!String.IsNullOrEmpty(strSpace))
+                                // An empty cell is padded like any other, so the cells after it
+                                // stay in their columns.
+                                if (strSpace != null)
                                 {
                                     if (strSpace.Length < nLength)
                                     {

@@ -119,7 +119,7 @@ internal partial class Module1
   [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "?KillTimer@CWnd@@QAEHI@Z", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurity()]
-  public static extern unsafe int bas(CWnd* p0);
+  public static extern unsafe int bas(CWnd* p0, uint p1);
 
   [System.Runtime.InteropServices.DllImport("animal", EntryPoint = "??1CWnd@@UAE@XZ", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -808,7 +808,7 @@ internal partial class Module1
 
   internal static unsafe void KillWindowTimer(CWnd* self, uint nIDEvent)
   {
-    bas(self);
+    bas(self, nIDEvent);
     return;
   }
 

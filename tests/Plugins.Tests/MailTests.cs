@@ -12,7 +12,7 @@ namespace Plugins.Tests
 {
     /// <summary>
     /// Two SMTP servers on 127.0.0.1 (Debian's python3-aiosmtpd), each keeping its mails in a
-    /// maildir.
+    /// maildir and refusing recipients at nobody.example (refusing_mailbox.py).
     /// </summary>
     public class SmtpServers : IDisposable
     {
@@ -29,8 +29,10 @@ namespace Plugins.Tests
                 Ports[i] = ((IPEndPoint)free.LocalEndpoint).Port;
                 free.Stop();
                 Boxes[i] = Path.Combine(Path.GetTempPath(), "mbox-" + Guid.NewGuid().ToString("N"));
-                Servers[i] = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                    "-m aiosmtpd -n -l 127.0.0.1:" + Ports[i] + " -c aiosmtpd.handlers.Mailbox " + Boxes[i]) { UseShellExecute = false });
+                ProcessStartInfo start = new ProcessStartInfo("/usr/bin/python3",
+                    "-m aiosmtpd -n -l 127.0.0.1:" + Ports[i] + " -c refusing_mailbox.RefusingMailbox " + Boxes[i]) { UseShellExecute = false };
+                start.EnvironmentVariables["PYTHONPATH"] = AppDomain.CurrentDomain.BaseDirectory;
+                Servers[i] = Process.Start(start);
             }
             foreach (int port in Ports)
                 for (int tries = 0; ; tries++)
@@ -73,8 +75,11 @@ namespace Plugins.Tests
             IBasePlugin mail = Engine.Create("ManagedPlugins.Mail.EMailSender", "mail", "smtp_server 127.0.0.1", "smtp_port " + Smtp.Ports[0]);
             using (Hosts hosts = new Hosts())
             {
-                hosts.Run("fire send_mail - - to=\"ops@example.com; dj@example.com\" subject=Two body=\"Hello there\"");
+                hosts.Run("fire send_mail - - to=x@nobody.example subject=Refused",
+                    "fire send_mail - - to=\"ops@example.com; dj@example.com\" subject=Two body=\"Hello there\"");
                 Assert.Equal(new[] { "dj@example.com", "ops@example.com" }, Smtp.Recipients(0, "Two", 2));
+                Thread.Sleep(500);
+                Assert.Single(Engine.Log().Split('\n'), l => l.Contains("Mail send error:Refused"));
                 hosts.Run("fire smtp_setup - - smtp_server=127.0.0.1 smtp_port=" + Smtp.Ports[1],
                     "fire send_mail - - to=news@example.com subject=Switched from=desk@example.com");
                 Assert.Equal(new[] { "news@example.com" }, Smtp.Recipients(1, "Switched", 1));
@@ -96,6 +101,8 @@ namespace Plugins.Tests
                     "fire send_mail - - to=\"\" subject=NoRecipient",
                     "fire smtp_setup - - smtp_server=\"\"",
                     "fire send_mail - - to=a@example.com subject=NoServerAgain",
+                    "fire smtp_setup - - smtp_server=127.0.0.1 smtp_port=0",
+                    "fire send_mail - - to=a@example.com subject=NoPort",
                     "fire smtp_setup - - smtp_server=127.0.0.1 smtp_port=" + Smtp.Ports[0],
                     "fire send_mail - - to=\"a@example.com;b@example.com\" subject=Back");
             Assert.Equal(new[] { "a@example.com", "b@example.com" }, Smtp.Recipients(0, "Back", 2));
@@ -104,6 +111,7 @@ namespace Plugins.Tests
             Assert.Contains("Server not valid. Message rejected:NoServer", log);
             Assert.Contains("Empty TO field. Mail rejected.", log);
             Assert.Contains("Server not valid. Message rejected:NoServerAgain", log);
+            Assert.Contains("Server not valid. Message rejected:NoPort", log);
             Assert.Empty(Smtp.Recipients(0, "NoServer", 0).Concat(Smtp.Recipients(0, "NoRecipient", 0)));
         }
     }

@@ -47,6 +47,7 @@ namespace Solrovan.Controls.Tests
             });
             ActionOperation back = RoundTrip(op);
             Assert.Null(back.Params["empty"].ConstValue);
+            Assert.Equal("op2", back.ToString());
             Assert.Equal("x", back.Params["after"].ConstValue);
         }
 

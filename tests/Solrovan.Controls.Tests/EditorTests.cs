@@ -69,6 +69,9 @@ namespace Solrovan.Controls.Tests
             using (Form f = Host(editor))
             {
                 var rows = Get<TableLayoutPanel>(editor, "tlpControls").Controls;
+                int height = editor.Height;
+                editor.Group = ThreeNodes();
+                Assert.Equal(height, editor.Height);
                 Assert.Equal(3, rows.Count);
                 Assert.IsType<GroupConditionEditor>(rows[1]);
 
@@ -117,6 +120,11 @@ namespace Solrovan.Controls.Tests
                 Assert.IsType<StringCalcExpression>(exp.Calc);
                 Assert.Single(table.Controls.OfType<CalcExpressionUserControl>());
                 Assert.IsType<StringCalcExpressionUserControl>(table.Controls.OfType<CalcExpressionUserControl>().Single());
+
+                // a comparison that has no editor still lets the next choice show one
+                set.ConditionExpression = new ConditionExpression(new IntegerCalcExpression(null));
+                Get<ComboBox>(set, "cmbVariables").SelectedItem = "n";
+                Assert.Single(table.Controls.OfType<IntegerCalcExpressionUserControl>());
             }
         }
 

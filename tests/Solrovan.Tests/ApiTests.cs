@@ -95,12 +95,16 @@ namespace Solrovan.Tests
             File.WriteAllText(Path.Combine(dir, "host.cfg"),
                 "root_path .\nlanguage_id 1049\nlog_folder logs\nlog_name Host\n" +
                 "plugin Greeter.cs Greeter.GreeterPlugin g1\n    greeting Привет-=-Hello\n" +
-                "plugin Greeter.cs Greeter.GreeterPlugin g2\n    target news\n    wrong line here\n");
+                "plugin Greeter.cs Greeter.GreeterPlugin g2\n    target news\n    wrong line here\n" +
+                "plugin Failing.cs F.Failing g3\n");
+            File.WriteAllText(Path.Combine(dir, "Failing.cs"),
+                "using Solrovan.Plugins; namespace F { public class Failing : IBasePlugin { public void SetSite(IPluginSite s) { } public void Shutdown() { throw new System.Exception(\"cannot stop\"); } } }");
 
             Assert.Contains("stopped", HostProcess.Run(Path.Combine(dir, "host.cfg"), "stop\n"));
             string log = File.ReadAllText(Path.Combine(dir, "logs", "Host.txt"));
             Assert.Contains("g1: Привет, world", log);
             Assert.Contains("g2: config line refused: wrong line here", log);
+            Assert.InRange(log.IndexOf("cannot stop"), 0, log.IndexOf("g2: shut down"));
             Assert.True(log.IndexOf("g2: shut down") < log.IndexOf("g1: shut down"));
         }
     }

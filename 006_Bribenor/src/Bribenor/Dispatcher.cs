@@ -139,11 +139,13 @@ namespace Bribenor
         }
 
         /// <summary>
-        /// Returns false for an unknown key or a wrong argument count. The colour and text keys and
-        /// FlashProp keys read strings[1] without a length check.
+        /// Returns false for an unknown key or a wrong argument count. A key with no value is
+        /// refused before the switch; the colour and text keys and FlashProp keys take strings[1].
         /// </summary>
         public bool ProcessConfig(string[] strings)
         {
+            if (strings.Length < 2)
+                return false;
             switch (strings[0])
             {
                 case "commutator":
@@ -377,9 +379,9 @@ namespace Bribenor
                     {
                         ChannelInfo ch = Channels[sid];
                         MeterInfo mtr_info;
-                        // ch.MtrId comes from the last full snapshot that listed the channel. A
-                        // channel never given a meter would pass a null key here, which Dictionary
-                        // rejects.
+                        // ch.MtrId comes from the last full snapshot that listed the channel; a
+                        // channel listed without a meter has "" (OutInfoStruct reads a missing
+                        // mtr_id as ""), never null.
                         Meters.TryGetValue(ch.MtrId, out mtr_info);
                         if (mtr_info == null)
                         {

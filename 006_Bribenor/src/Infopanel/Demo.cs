@@ -168,15 +168,17 @@ namespace Infopanel
         {
             EventSubscription.Disconnect();
             Stop = true;
+            bool ended = true;
             if (SendLoop != null)
             {
                 // Waits at most 3 seconds; if the loop is still inside Sleep or FireEvent the
-                // method goes on and clears PluginSite regardless.
-                SendLoop.Join(3000);
+                // method goes on, and PluginSite stays for the loop's last pass.
+                ended = SendLoop.Join(3000);
             }
 
             DebugLog.DoDbgLog("MAIN", "Plugins", "Shutdown:" + PluginSite.UniqueId, EVT_LOG_TYPE.INFORM);
-            PluginSite = null;
+            if (ended)
+                PluginSite = null;
         }
 
         void OnOtherHostConnected(IEvent evt)
@@ -184,9 +186,9 @@ namespace Infopanel
             string str = Convert.ToString(evt.GetValue("HOST_NAME") ?? "");
             DebugLog.DoDbgLog("MAIN", "Plugins", "Connected:" + str, EVT_LOG_TYPE.INFORM);
 
-            // Each connection of the target host starts a new thread; an earlier SendLoop
-            // reference is overwritten, not joined.
-            if (Dst == str)
+            // A connection of the target host starts the thread unless it is still running from an
+            // earlier connection.
+            if (Dst == str && (SendLoop == null || !SendLoop.IsAlive))
             {
                 SendLoop = new Thread(new ThreadStart(this.OtherThread));
                 SendLoop.Start();

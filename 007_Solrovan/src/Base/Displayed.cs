@@ -25,9 +25,13 @@ namespace Solrovan.Base
             set { displayName = value; }
         }
 
+        /// <summary>
+        /// A null display name writes no attribute, so it reads back as null.
+        /// </summary>
         public virtual void WriteXml(System.Xml.XmlWriter writer)
         {
-            writer.WriteAttributeString("DisplayName", this.DisplayName);
+            if (this.DisplayName != null)
+                writer.WriteAttributeString("DisplayName", this.DisplayName);
         }
 
         /// <summary>

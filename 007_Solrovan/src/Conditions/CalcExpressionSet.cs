@@ -77,6 +77,7 @@ namespace Solrovan.Conditions
                         type_varset_control = ConditionExpression.Calc.ExpEditorUserControl;
                         if (type_varset_control == null)
                         {
+                            isResetControl = false;
                             return;
                         }
 

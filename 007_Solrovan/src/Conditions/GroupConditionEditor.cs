@@ -16,7 +16,11 @@ namespace Solrovan.Conditions
     { private bool _root;
 
       public void ClearAll()
-      { tlpControls.Controls.Clear();
+      { // The editor shrinks by each row's height, as it does when a row is removed.
+        foreach (Control row in tlpControls.Controls)
+          { this.Height -= row.Height;
+          }
+        tlpControls.Controls.Clear();
       }
 
       public CalcExpressionSet AddExpression(ConditionExpression cexpitem)

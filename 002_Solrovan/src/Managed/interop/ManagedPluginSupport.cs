@@ -139,6 +139,7 @@ namespace Managed.interop {
         private void this_finalizer_implementation() {
             if (this._ip != System.IntPtr.Zero) {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(this._ip);
+                this._ip = System.IntPtr.Zero;
             }
         }
 

@@ -207,7 +207,14 @@ namespace Solrovan.Plugins
 
                 for (i = CreatedPlugins.Count - 1; i >= 0; i--)
                 {
-                    CreatedPlugins[i].Shutdown();
+                    try
+                    {
+                        CreatedPlugins[i].Shutdown();
+                    }
+                    catch (Exception e)
+                    {
+                        FentetorException.AssertAndLog("Plugin shutdown caused exception", e);
+                    }
                 }
 
                 CreatedPlugins.Clear();
@@ -446,12 +453,12 @@ namespace Solrovan.Plugins
         }
 
         /// <summary>
-        /// The lock is on the new point object itself, not on the shared table, so two different
-        /// points with the same name are not serialised against each other here.
+        /// The lock is on the shared table, as in DefineExtender, so a point and its extenders are
+        /// defined one after the other whatever threads they come from.
         /// </summary>
         internal static void DefineExtensionPoint(ExtensionPoint ep)
         {
-            using (new Lock(ep)) // avoid 2 definitions
+            using (new Lock(ExtensionPoints)) // avoid 2 definitions
             {
                 ExtensionPoint orig_ep = null;
 

@@ -164,8 +164,11 @@ namespace Solrovan.Plugins
         public object CallMethod(int object_index, string name, List<object> args)
         {
             object res;
+            IBasePlugin target;
 
-            res = _Point.CallMethod(Extenders[object_index], name, args.ToArray());
+            using (new Lock(Extenders))
+                target = Extenders[object_index];
+            res = _Point.CallMethod(target, name, args.ToArray());
 
             return res;
         }

@@ -138,10 +138,12 @@ namespace ManagedPlugins.Mail
                     FentetorException.AssertAndLog("Mail send error:"+ToSend[0].Subject, e.Error);
 
                     // A message that fails is moved to the back of the queue and retried later, so
-                    // one bad message does not hold up the rest; it is never dropped.
+                    // one bad message does not hold up the rest. One whose recipient the server
+                    // refused would fail again each time, so it is dropped.
                     MailMessage tmp=ToSend[0];
                     ToSend.RemoveAt(0);
-                    ToSend.Add(tmp);
+                    if (!(e.Error is SmtpFailedRecipientException))
+                        ToSend.Add(tmp);
                 }
                 else
                 {
@@ -211,7 +213,9 @@ namespace ManagedPlugins.Mail
         private void OnEnterCacelled()
         {
             _Params = ParamsToSet;
-            if (string.IsNullOrEmpty(this._Params.Host))
+            // Without a host or a port the client cannot send, so a fresh one without a host
+            // takes its place.
+            if (!this._Params.ValidToUse)
             {
                 this.SmtpTarget = new SmtpClient();
                 this.SmtpTarget.SendCompleted += new SendCompletedEventHandler(OnMailSent);

@@ -174,8 +174,10 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
 
                   intervals.Add(id.Begin, id);
                 }
-                catch
+                catch (Exception exc)
                 {
+                  if (onerror != null)
+                    onerror("When loading plan \"" + _Name + "\" an interval of axis type \"" + axistype + "\" is not loaded: " + exc.Message);
                   continue;
                 }
                 finally
